@@ -1,0 +1,4 @@
+namespace DORDEBEXWCS_Core.BaseServices
+{
+    public interface IService<TEntity> { }
+}

@@ -1,0 +1,4 @@
+namespace DORDEBEXWCS_DTO
+{
+    public record ConveyorLineDTO(string DeviceNo, string CurrentAddress, string Barcode);
+}

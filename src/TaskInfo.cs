@@ -1,0 +1,4 @@
+namespace DORDEBEXWCS_DTO.TaskInfo
+{
+    public record AGVUpdateTaskDTO(int TaskNum, int TaskState);
+}
