@@ -1,4 +1,3 @@
-namespace DORDEBEXWCS_Core.BaseServices
-{
-    public interface IService<TEntity> { }
-}
+namespace DORDEBEXWCS_Core.BaseServices;
+
+public interface IService<TEntity> { }

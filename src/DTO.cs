@@ -1,4 +1,3 @@
-namespace DORDEBEXWCS_DTO
-{
-    public record ConveyorLineDTO(string DeviceNo, string CurrentAddress, string Barcode);
-}
+namespace DORDEBEXWCS_DTO;
+
+public record ConveyorLineDTO(string DeviceNo, string CurrentAddress, string Barcode);

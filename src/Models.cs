@@ -1,30 +1,14 @@
-using DORDEBEXWCS_Common.TaskEnum;
+namespace DORDEBEXWCS_Model.Models;
 
-namespace DORDEBEXWCS_Model.Models
+public record Dt_Task(int TaskNum, string PalletCode, int TaskType, string Roadway, string SourceAddress, string TargetAddress, int Grade, string Remark = null)
 {
-    public record Dt_Task
-    {
-        public int TaskNum { get; set; }
-        public string PalletCode { get; set; }
-        public int TaskType { get; set; }
-        public int TaskState { get; set; }
-        public string Roadway { get; set; }
-        public string SourceAddress { get; set; }
-        public string TargetAddress { get; set; }
-        public string CurrentAddress { get; set; }
-        public string NextAddress { get; set; }
-        public string ExceptionMessage { get; set; }
-        public int Grade { get; set; }
-        public string Remark { get; set; }
-        public DateTime CreateDate { get; set; }
-    }
-
-    public record Dt_Task_Hty : Dt_Task
-    {
-        public Dt_Task_Hty(Dt_Task task, TaskOperateTypeEnum operateType) : base(task) => OperateType = operateType;
-
-        public TaskOperateTypeEnum OperateType { get; set; }
-    }
-
-    public record Dt_TaskExecuteDetail(int TaskNum, string Description, DateTime CreateDate);
+    public int TaskState { get; set; }
+    public string CurrentAddress { get; set; } = SourceAddress;
+    public string NextAddress { get; set; } = TargetAddress;
+    public string ExceptionMessage { get; set; }
+    public DateTime CreateDate { get; } = DateTime.Now;
 }
+
+public record Dt_Task_Hty(Dt_Task Task, TaskOperateTypeEnum OperateType);
+
+public record Dt_TaskExecuteDetail(int TaskNum, string Description, DateTime CreateDate);

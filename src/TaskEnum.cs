@@ -1,21 +1,13 @@
-namespace DORDEBEXWCS_Common.TaskEnum
+namespace DORDEBEXWCS_Common.TaskEnum;
+
+public enum TaskTypeGroup { InboundGroup, OutboundGroup }
+
+public enum TaskOperateTypeEnum { TaskCompleted }
+
+// Each kind's statuses in order; its type code is its new status.
+public enum TaskStatusEnum
 {
-    public enum TaskTypeGroup { InboundGroup, OutboundGroup }
-
-    public enum TaskOperateTypeEnum { TaskCompleted }
-
-    // Each kind's statuses in order, from new to finished; the hundreds are the kind's type code.
-    public enum TaskStatusEnum
-    {
-        OutNew = 100, SC_OutExecuting, SC_OutFinish, Line_OutExecuting, OutFinish,
-        InNew = 200, Line_InExecuting, Line_InFinish, SC_InExecuting, InFinish,
-        RelocationNew = 300, RelocationExecuting, RelocationFinish
-    }
-
-    public enum TaskTypeEnum
-    {
-        Outbound = TaskStatusEnum.OutNew,
-        Inbound = TaskStatusEnum.InNew,
-        RelocationCar = TaskStatusEnum.RelocationNew
-    }
+    OutNew = 100, SC_OutExecuting, SC_OutFinish, Line_OutExecuting, OutFinish,
+    InNew = 200, Line_InExecuting, Line_InFinish, SC_InExecuting, InFinish,
+    RelocationNew = 300, RelocationExecuting, RelocationFinish
 }

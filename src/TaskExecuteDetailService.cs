@@ -1,21 +1,14 @@
-using DORDEBEXWCS_Core;
-using DORDEBEXWCS_Model.Models;
+using static DORDEBEXWCS_Core.WebResponseContent;
 
-namespace TelteVik
+namespace TelteVik;
+
+public class TaskExecuteDetailService : ITaskExecuteDetailService
 {
-    public class TaskExecuteDetailService : ITaskExecuteDetailService
-    {
-        private readonly List<Dt_TaskExecuteDetail> _details = new();
+    readonly List<Dt_TaskExecuteDetail> _details = [];
 
-        public void AddTaskExecuteDetail(int taskId, string description = "") => _details.Add(new(taskId, description, DateTime.Now));
-
-        public void AddTaskExecuteDetail(List<int> taskNums, string description = "") => taskNums.ForEach(n => AddTaskExecuteDetail(n, description));
-
-        public WebResponseContent GetDetailDatas(int taskNum) => Read(taskNum, d => d);
-
-        public WebResponseContent GetDetailInfo(int taskNum) => Read(taskNum, d => string.Join("; ", d.Select(x => x.Description)));
-
-        private WebResponseContent Read(int taskNum, Func<List<Dt_TaskExecuteDetail>, object> view) =>
-            _details.Where(d => d.TaskNum == taskNum).ToList() is { Count: > 0 } details ? WebResponseContent.OK(data: view(details)) : WebResponseContent.Error($"No details for task {taskNum}");
-    }
+    public void AddTaskExecuteDetail(int taskId, string description) => _details.Add(new(taskId, description, DateTime.Now));
+    public void AddTaskExecuteDetail(List<int> taskNums, string description) => taskNums.ForEach(n => AddTaskExecuteDetail(n, description));
+    public WebResponseContent GetDetailDatas(int taskNum) => _details.FindAll(d => d.TaskNum == taskNum) is { Count: > 0 } found ? OK(data: found) : Error($"No details for {taskNum}");
+    public WebResponseContent GetDetailInfo(int taskNum) =>
+        GetDetailDatas(taskNum) is { Data: List<Dt_TaskExecuteDetail> found } ? OK(data: string.Join("; ", found.Select(d => d.Description))) : GetDetailDatas(taskNum);
 }

@@ -1,8 +1,5 @@
-using DORDEBEXWCS_Model.Models;
+namespace DORDEBEXWCS_ITaskInfoRepository;
 
-namespace DORDEBEXWCS_ITaskInfoRepository
-{
-    public interface ITaskHtyRepository : ICollection<Dt_Task_Hty> { }
+public interface ITaskHtyRepository : ICollection<Dt_Task_Hty> { }
 
-    public class TaskHtyRepository : List<Dt_Task_Hty>, ITaskHtyRepository { }
-}
+public class TaskHtyRepository : List<Dt_Task_Hty>, ITaskHtyRepository { }

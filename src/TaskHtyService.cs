@@ -1,18 +1,14 @@
-using DORDEBEXWCS_Common.TaskEnum;
-using DORDEBEXWCS_Core;
 using DORDEBEXWCS_ITaskInfoRepository;
-using DORDEBEXWCS_Model.Models;
 
-namespace TelteVik
+namespace TelteVik;
+
+public class TaskHtyService : ITaskHtyService
 {
-    public class TaskHtyService : ITaskHtyService
-    {
-        public ITaskHtyRepository TaskHtyRepository { get; } = new TaskHtyRepository();
+    public ITaskHtyRepository TaskHtyRepository { get; } = new TaskHtyRepository();
 
-        public WebResponseContent AddTask_Hty(Dt_Task Task, TaskOperateTypeEnum OperateType)
-        {
-            TaskHtyRepository.Add(new Dt_Task_Hty(Task, OperateType));
-            return WebResponseContent.OK();
-        }
+    public WebResponseContent AddTask_Hty(Dt_Task Task, TaskOperateTypeEnum OperateType)
+    {
+        TaskHtyRepository.Add(new(Task with { }, OperateType));
+        return WebResponseContent.OK();
     }
 }

@@ -1,4 +1,3 @@
-namespace DORDEBEXWCS_DTO.TaskInfo
-{
-    public record AGVUpdateTaskDTO(int TaskNum, int TaskState);
-}
+namespace DORDEBEXWCS_DTO.TaskInfo;
+
+public record AGVUpdateTaskDTO(int TaskNum, int TaskState);

@@ -1,5 +1,4 @@
-// Stand-in for the SqlSugar ORM, which no registry here serves: only the sort direction is used.
-namespace SqlSugar
-{
-    public enum OrderByType { Asc, Desc }
-}
+// Stand-in for the SqlSugar ORM (not served here): its sort direction alone.
+namespace SqlSugar;
+
+public enum OrderByType { Asc, Desc }
