@@ -34,6 +34,6 @@ public class TaskServiceTests
         Assert.Equal("RelocationNew added; RelocationFinish code 7; n", details.GetDetailInfo(4).Data);
         Assert.Equal(2, history.TaskHtyRepository.Count);
         Assert.Null(tasks.UpdatePosition(9, "A"));
-        Assert.Equal(2, tasks.GetTaskState(0, 0).TaskNum);
+        Assert.Equal(2, tasks.GetTaskState().TaskNum);
     }
 }
